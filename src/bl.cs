@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class bl : MonoBehaviour
+{
+    /// <summary>
+    /// Counts the block and plays the sound right away; the object is destroyed 0.2 seconds later.
+    /// </summary>
+    public void DestroyObject()
+    {
+        FindObjectOfType<Gamemanager>().Destroyblock++;
+        FindObjectOfType<AudioManager>().Player("BreakBlock");
+        Destroy(gameObject, 0.2f);
+    }
+}
