@@ -65,6 +65,7 @@ public class FinishSceneManager : MonoBehaviour
             // scenes. The counters are reset only through Finish.
             FindObjectOfType<Gamemanager>().Wining = false;
             FindObjectOfType<Gamemanager>().Losing = false;
+            FindObjectOfType<Gamemanager>().Finish();
             SceneManager.LoadScene("Start");
         }
     }

@@ -84,7 +84,7 @@ public class PlayerMovement : MonoBehaviour
 
     private void UpdatePlayerPosition()
     {
-        Vector3 localPosition = transform.localPosition;
+        Vector3 localPosition = transform.position;
         Vector3 localScale = transform.localScale;
 
         if (walk)
@@ -140,7 +140,7 @@ public class PlayerMovement : MonoBehaviour
             localPosition = CheckCellRays(localPosition);
         }
 
-        transform.localPosition = localPosition;
+        transform.position = localPosition;
         transform.localScale = localScale;
     }
 
