@@ -4,14 +4,14 @@ using Xunit;
 
 public class StageTests : Play
 {
-    private const float Step1 = 5f / 64f;
+    private const float WalkStep = 5f / 64f;
 
     [Fact]
     public void Walks_jumps_falls_and_stops_at_the_wall()
     {
         Step("Space", "", "D 20");
         Animator animator = Find<PlayerMovement>().GetComponent<Animator>();
-        Assert.Equal(new Vector3(-18f + 20 * Step1, 1f, 0f), PlayerAt);
+        Assert.Equal(new Vector3(-18f + 20 * WalkStep, 1f, 0f), PlayerAt);
         Assert.Equal(1f, Find<PlayerMovement>().transform.localScale.x);
         Assert.True(animator.GetBool("Walking"));
 
@@ -155,7 +155,7 @@ public class StageTests : Play
             Step(slider == "RightSlider" ? " 24" : "");
             float x = PlayerAt.x;
             Step("");
-            Assert.Equal(x + Step1, PlayerAt.x);
+            Assert.Equal(x + WalkStep, PlayerAt.x);
         }
 
         Engine.Start("Start");
@@ -165,7 +165,7 @@ public class StageTests : Play
             Step(slider == "LeftSlider" ? " 20" : "");
             float x = PlayerAt.x;
             Step("");
-            Assert.Equal(x - Step1, PlayerAt.x);
+            Assert.Equal(x - WalkStep, PlayerAt.x);
         }
 
         Step("A 100", "LeftArrow");
