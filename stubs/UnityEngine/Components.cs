@@ -75,30 +75,15 @@ namespace UnityEngine
         /// </summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            float length = System.Math.Abs(distance);
             RaycastHit2D nearest = new RaycastHit2D();
             float nearestAt = float.MaxValue;
             foreach (Collider2D collider in Engine.Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Bounds b = collider.bounds;
                 float enter = 0f;
-                float exit = length;
-                float[] from = { origin.x, origin.y };
-                float[] step = { direction.x, direction.y };
-                float[] min = { b.center.x - b.size.x / 2f, b.center.y - b.size.y / 2f };
-                float[] max = { b.center.x + b.size.x / 2f, b.center.y + b.size.y / 2f };
-                for (int axis = 0; axis < 2; axis++)
-                {
-                    if (step[axis] == 0f)
-                    {
-                        if (from[axis] < min[axis] || from[axis] > max[axis]) exit = -1f;
-                        continue;
-                    }
-                    float near = (min[axis] - from[axis]) / step[axis];
-                    float far = (max[axis] - from[axis]) / step[axis];
-                    enter = System.Math.Max(enter, System.Math.Min(near, far));
-                    exit = System.Math.Min(exit, System.Math.Max(near, far));
-                }
+                float exit = System.Math.Abs(distance);
+                Clip(origin.x, direction.x, b.center.x, b.size.x, ref enter, ref exit);
+                Clip(origin.y, direction.y, b.center.y, b.size.y, ref enter, ref exit);
                 if (enter <= exit && enter < nearestAt)
                 {
                     nearestAt = enter;
@@ -106,6 +91,24 @@ namespace UnityEngine
                 }
             }
             return nearest;
+        }
+
+        /// <summary>
+        /// Narrows the part of the ray, from enter to exit, that lies within the box on one axis.
+        /// </summary>
+        private static void Clip(float from, float step, float center, float size, ref float enter, ref float exit)
+        {
+            float min = center - size / 2f;
+            float max = center + size / 2f;
+            if (step == 0f)
+            {
+                if (from < min || from > max) exit = -1f;
+                return;
+            }
+            float near = (min - from) / step;
+            float far = (max - from) / step;
+            enter = System.Math.Max(enter, System.Math.Min(near, far));
+            exit = System.Math.Min(exit, System.Math.Max(near, far));
         }
     }
 }
