@@ -77,7 +77,7 @@ namespace UnityEngine
         {
             RaycastHit2D nearest = new RaycastHit2D();
             float nearestAt = float.MaxValue;
-            foreach (Collider2D collider in Engine.Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+            foreach (Collider2D collider in Engine.Components<Collider2D>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Bounds b = collider.bounds;
                 float enter = 0f;

@@ -88,11 +88,12 @@ namespace UnityEngine
             Objects.Remove(target as GameObject);
         }
 
-        private static List<MonoBehaviour> Behaviours() =>
-            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        /// <summary>
+        /// The components of type T on active objects, in creation order.
+        /// </summary>
+        internal static List<T> Components<T>() => Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
 
-        internal static List<Collider2D> Colliders() =>
-            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+        private static List<MonoBehaviour> Behaviours() => Components<MonoBehaviour>();
 
         /// <summary>
         /// Each pair of colliders, at least one a trigger, that overlaps now and did not last frame
@@ -100,7 +101,7 @@ namespace UnityEngine
         /// </summary>
         private static void Triggers()
         {
-            List<Collider2D> colliders = Colliders();
+            List<Collider2D> colliders = Components<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {

@@ -21,8 +21,7 @@ namespace UnityEngine
         public override bool Equals(object other) => this == other as Object;
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Components<T>().FirstOrDefault();
 
         /// <summary>
         /// Removes the object t seconds of game time later, at the end of that frame.
