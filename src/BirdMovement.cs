@@ -54,9 +54,8 @@ public class BirdMovement : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Each Hitbox entry adds to the bird count, so the same bird can be counted again if a
-        // hitbox re-enters during the one-second death animation.
-        if (other.tag == "Hitbox")
+        // Only the first Hitbox entry counts, not one during the one-second death animation.
+        if (other.tag == "Hitbox" && !Dead)
         {
             Dead = true;
             animator.SetBool("Dead", true);

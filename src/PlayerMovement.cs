@@ -214,7 +214,8 @@ public class PlayerMovement : MonoBehaviour
             grounded = true;
             velocity.y = 0f;
             falling = false;
-            canAttack = true;
+            // Landing allows an attack again, unless the front hitbox shows one still running.
+            canAttack = !HitboxFront.activeSelf;
             HitboxTop.SetActive(false);
             // Puts the feet on the collider's top: the top of the bounds plus the 1-unit
             // half-height.
@@ -257,11 +258,11 @@ public class PlayerMovement : MonoBehaviour
         if (ray.collider.tag == "IceFloor")
         {
                 
-                if (Input.GetKeyUp(KeyCode.LeftArrow))
+                if (Input.GetKeyUp(KeyCode.A))
             {
                 animator.SetTrigger("Slider");
             }
-            if (Input.GetKeyUp(KeyCode.RightArrow))
+            if (Input.GetKeyUp(KeyCode.D))
             {
                 animator.SetTrigger("Slider");
             }

@@ -52,9 +52,8 @@ public class Sealion : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Every Hitbox entry increments the count, even if it is already dead, during the
-        // one-second delay before it is deactivated.
-        if (other.tag == "Hitbox")
+        // Only the first Hitbox entry counts; a dead one waits a second before it is deactivated.
+        if (other.tag == "Hitbox" && !Dead)
         {
             Dead = true;
             animator.SetBool("Dead", true);

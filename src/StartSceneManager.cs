@@ -15,16 +15,6 @@ public class StartSceneManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Wrapping runs before this frame's key press, so the value can sit at 4 or -1 for a frame
-        // and be shown that way.
-        if (StageSelect > 3)
-        {
-            StageSelect = 0;
-        }
-        else if (StageSelect < 0)
-        {
-            StageSelect = 3;
-        }
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             StageSelect--;
@@ -32,6 +22,15 @@ public class StartSceneManager : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             StageSelect++;
+        }
+        // Wrapping runs after this frame's key press, so the value shown stays within 0 to 3.
+        if (StageSelect > 3)
+        {
+            StageSelect = 0;
+        }
+        else if (StageSelect < 0)
+        {
+            StageSelect = 3;
         }
 
 

@@ -10,9 +10,8 @@ public class ScreenTests : Play
     public void Arrows_step_and_wrap_the_stage_number_and_space_starts_the_stage()
     {
         Assert.Equal("Start Stage=02", Step("RightArrow"));
-        Assert.Equal("Start Stage=04", Step("", "RightArrow", "", "RightArrow"));
-        Assert.Equal("Start Stage=00", Step(""));
-        Assert.Equal("Start Stage=03", Step("LeftArrow", ""));
+        Assert.Equal("Start Stage=00", Step("", "RightArrow", "", "RightArrow"));
+        Assert.Equal("Start Stage=03", Step("", "LeftArrow"));
         Step("Space");
         Assert.Equal("Stage1_1Player", Engine.Scene);
     }

@@ -56,12 +56,19 @@ public class StageTests : Play
         Assert.True(lion.GetComponent<Animator>().GetBool("Dead"));
         Assert.Equal(1, Find<Gamemanager>().Destroylion);
         Assert.Contains("play EnemyDead", Log.ToString());
+        // The hitbox leaves the dead one and enters it again.
+        Step("A", "D");
+        Assert.Equal(1, Find<Gamemanager>().Destroylion);
 
         Step("D 20");
         Assert.Equal(3, Find<MainSceneManager>().Life);
         Step(" 44");
         Assert.False(lion.activeInHierarchy);
         Assert.False(Find<PlayerMovement>().HitboxFront.activeInHierarchy);
+
+        // Held, F attacks once a second, and the first attack's end does not hide the second.
+        Step("F 65");
+        Assert.True(Find<PlayerMovement>().HitboxFront.activeInHierarchy);
     }
 
     [Fact]
@@ -168,7 +175,7 @@ public class StageTests : Play
             Assert.Equal(x - WalkStep, PlayerAt.x);
         }
 
-        Step("A 100", "LeftArrow");
+        Step("A 100");
         Animator animator = Find<PlayerMovement>().GetComponent<Animator>();
         Assert.False(animator.GetBool("Slider"));
         Step("");
