@@ -49,7 +49,7 @@ public class PlayerMovement : MonoBehaviour
         
         // Order matters: input is read first, then movement, which sets grounded and falling, then
         // animation from those flags.
-        CheckPlayerPosition();
+        CheckPlayerInput();
         UpdatePlayerPosition();
         UpdatePlayerAnimation();
         Attacking();
@@ -84,7 +84,7 @@ public class PlayerMovement : MonoBehaviour
 
     private void UpdatePlayerPosition()
     {
-        Vector3 localPosition = transform.position;
+        Vector3 position = transform.position;
         Vector3 localScale = transform.localScale;
 
         if (walk)
@@ -92,7 +92,7 @@ public class PlayerMovement : MonoBehaviour
             velocity.x = 5f;
             if (walk_left)
             {
-                localPosition.x -= velocity.x * Time.deltaTime;
+                position.x -= velocity.x * Time.deltaTime;
                 localScale.x = -1f;
                 // Both directions set the same offset; the front hitbox still ends up on the
                 // facing side because its parent's scale X is flipped.
@@ -101,14 +101,14 @@ public class PlayerMovement : MonoBehaviour
 
             if (walk_right)
             {
-                localPosition.x += velocity.x * Time.deltaTime;
+                position.x += velocity.x * Time.deltaTime;
                 localScale.x = 1f;
                 HitboxFront.transform.localPosition = new Vector3(1f, 0f, 0f);
             }
 
 
             // Walls are checked only while walking, in the facing direction given by the scale X.
-            localPosition = CheckWallRays(localPosition, localScale.x );
+            position = CheckWallRays(position, localScale.x );
         }
 
         // Holding W is enough, since this uses GetKey, so landing with W held starts the next jump
@@ -123,7 +123,7 @@ public class PlayerMovement : MonoBehaviour
 
         if (playerState == PlayerState.jumping)
         {
-            localPosition.y += velocity.y * Time.deltaTime;
+            position.y += velocity.y * Time.deltaTime;
             velocity.y -= gravity * Time.deltaTime;
         }
 
@@ -132,29 +132,27 @@ public class PlayerMovement : MonoBehaviour
         if (velocity.y <= 0f)
         {
             falling = true;
-            localPosition = CheckFloorRays(localPosition);
+            position = CheckFloorRays(position);
         }
 
         if (velocity.y >= 0f)
         {
-            localPosition = CheckCellRays(localPosition);
+            position = CheckCeilingRays(position);
         }
 
-        transform.position = localPosition;
+        transform.position = position;
         transform.localScale = localScale;
     }
 
-    private void CheckPlayerPosition()
+    private void CheckPlayerInput()
     {
-        bool leftArrowKeyHold = Input.GetKey(KeyCode.A);
-        bool rightArrowKeyHold = Input.GetKey(KeyCode.D);
-        bool upArrowKeyPressThisFrame = Input.GetKey(KeyCode.W);
-        bool AttackPress = Input.GetKey(KeyCode.F);
-        walk = leftArrowKeyHold || rightArrowKeyHold;
-        walk_left = leftArrowKeyHold && !rightArrowKeyHold;
-        walk_right = !leftArrowKeyHold && rightArrowKeyHold;
-        jump = upArrowKeyPressThisFrame;
-        Attack = AttackPress;
+        bool leftKeyHold = Input.GetKey(KeyCode.A);
+        bool rightKeyHold = Input.GetKey(KeyCode.D);
+        walk = leftKeyHold || rightKeyHold;
+        walk_left = leftKeyHold && !rightKeyHold;
+        walk_right = !leftKeyHold && rightKeyHold;
+        jump = Input.GetKey(KeyCode.W);
+        Attack = Input.GetKey(KeyCode.F);
     }
     private  Vector3 CheckWallRays(Vector3 pos, float direction)
     {
@@ -279,30 +277,30 @@ public class PlayerMovement : MonoBehaviour
         return pos;
     }
 
-    private Vector3 CheckCellRays(Vector3 pos)
+    private Vector3 CheckCeilingRays(Vector3 pos)
     {
-        Vector2 CellCheck1 = new Vector2(pos.x - 0.5f + 0.2f, pos.y + 1f);
-        Vector2 CellCheck2 = new Vector2(pos.x , pos.y + 1f);
-        Vector2 CellCheck3 = new Vector2(pos.x + 0.5f - 0.2f, pos.y + 1f);
+        Vector2 ceilingCheck1 = new Vector2(pos.x - 0.5f + 0.2f, pos.y + 1f);
+        Vector2 ceilingCheck2 = new Vector2(pos.x , pos.y + 1f);
+        Vector2 ceilingCheck3 = new Vector2(pos.x + 0.5f - 0.2f, pos.y + 1f);
 
-        RaycastHit2D CellRay1 = Physics2D.Raycast(CellCheck1, Vector2.up, velocity.y * Time.deltaTime, floorMask);
-        RaycastHit2D CellRay2 = Physics2D.Raycast(CellCheck2, Vector2.up, velocity.y * Time.deltaTime, floorMask);
-        RaycastHit2D CellRay3 = Physics2D.Raycast(CellCheck3, Vector2.up, velocity.y * Time.deltaTime, floorMask);
+        RaycastHit2D ceilingRay1 = Physics2D.Raycast(ceilingCheck1, Vector2.up, velocity.y * Time.deltaTime, floorMask);
+        RaycastHit2D ceilingRay2 = Physics2D.Raycast(ceilingCheck2, Vector2.up, velocity.y * Time.deltaTime, floorMask);
+        RaycastHit2D ceilingRay3 = Physics2D.Raycast(ceilingCheck3, Vector2.up, velocity.y * Time.deltaTime, floorMask);
 
-        if (CellRay1.collider != null || CellRay2.collider != null || CellRay3.collider != null)
+        if (ceilingRay1.collider != null || ceilingRay2.collider != null || ceilingRay3.collider != null)
         {
-            RaycastHit2D ray = CellRay1;
-            if (CellRay1)
+            RaycastHit2D ray = ceilingRay1;
+            if (ceilingRay1)
             {
-                ray = CellRay1;
+                ray = ceilingRay1;
             }
-            else if (CellRay2)
+            else if (ceilingRay2)
             {
-                ray = CellRay2;
+                ray = ceilingRay2;
             }
-            else if (CellRay3)
+            else if (ceilingRay3)
             {
-                ray = CellRay3;
+                ray = ceilingRay3;
             }
 
             // Puts the head just under the hit collider and then starts falling, so the jump ends
