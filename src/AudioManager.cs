@@ -37,7 +37,7 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Plays the first sound whose name matches exactly; an unknown name is ignored silently.
     /// </summary>
-    public void Player(string name)
+    public void Play(string name)
     {
         Sound s = System.Array.Find(sounds, sound => sound.name == name);
         if (s == null)

@@ -59,7 +59,7 @@ public class BirdMovement : MonoBehaviour
         {
             Dead = true;
             animator.SetBool("Dead", true);
-            FindObjectOfType<AudioManager>().Player("EnemyDead");
+            FindObjectOfType<AudioManager>().Play("EnemyDead");
             // Deactivated after a second rather than destroyed, so the death animation can play
             // first.
             Invoke("remove", 1f);

@@ -370,7 +370,7 @@ public class PlayerMovement : MonoBehaviour
     {
         playerState = PlayerState.Dead;
         animator.SetBool("Dead", true);
-        FindObjectOfType<AudioManager>().Player("PlayerDead");
+        FindObjectOfType<AudioManager>().Play("PlayerDead");
         Invoke("Restart", 2f);
         FindObjectOfType<MainSceneManager>().Life--;
     }

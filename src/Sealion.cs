@@ -57,7 +57,7 @@ public class Sealion : MonoBehaviour
         {
             Dead = true;
             animator.SetBool("Dead", true);
-            FindObjectOfType<AudioManager>().Player("EnemyDead");
+            FindObjectOfType<AudioManager>().Play("EnemyDead");
             Invoke("remove", 1f);
             FindObjectOfType<Gamemanager>().Destroylion++;
         }

@@ -11,7 +11,7 @@ public class Vegitable : MonoBehaviour
         if (other.tag == "Player" && !picked) {
             picked = true;
             FindObjectOfType<Gamemanager>().PickupVegi++;
-            FindObjectOfType<AudioManager>().Player("PickUp");
+            FindObjectOfType<AudioManager>().Play("PickUp");
             Destroy(gameObject , 0.1f);
             
         }

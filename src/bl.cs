@@ -8,7 +8,7 @@ public class bl : MonoBehaviour
     public void DestroyObject()
     {
         FindObjectOfType<Gamemanager>().Destroyblock++;
-        FindObjectOfType<AudioManager>().Player("BreakBlock");
+        FindObjectOfType<AudioManager>().Play("BreakBlock");
         Destroy(gameObject, 0.2f);
     }
 }

@@ -65,8 +65,8 @@ public class ScreenTests : Play
     {
         Step("");
         AudioManager audio = Find<AudioManager>();
-        audio.Player("Nothing");
-        audio.Player("PickUp");
+        audio.Play("Nothing");
+        audio.Play("PickUp");
         Assert.Equal("play PickUp", Log.ToString().Trim());
         Sound sound = audio.sounds.First(s => s.name == "PickUp");
         Assert.Equal((sound.clip, 1f, 1f, false), (sound.source.clip, sound.source.volume, sound.source.pitch, sound.source.loop));
