@@ -108,8 +108,8 @@ public static class Program
         cloud.movespeed = 1f;
         cloud.dirx = 2.5f;
         Box("NextFloorLeft", -14f, 4.5f, 4f, 1f, FloorLayer);
-        Box("Block", -11.5f, 4.5f, 1f, 1f, FloorLayer, "Normal").AddComponent<bl>();
-        Box("Block", -10.5f, 4.5f, 1f, 1f, FloorLayer, "Normal").AddComponent<bl>();
+        Box("Block", -11.5f, 4.5f, 1f, 1f, FloorLayer, "Normal").AddComponent<Block>();
+        Box("Block", -10.5f, 4.5f, 1f, 1f, FloorLayer, "Normal").AddComponent<Block>();
         Box("NextFloor", -1f, 4.5f, 18f, 1f, FloorLayer);
 
         Box("Vegitable", -20f, 1f, 1f, 1f, 0, "Untagged", true).AddComponent<Vegitable>();

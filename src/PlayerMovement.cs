@@ -309,8 +309,8 @@ public class PlayerMovement : MonoBehaviour
             
             if(ray.collider.tag == "Normal")
             {
-                // Blocks tagged Normal must carry bl, or GetComponent returns null here.
-                ray.collider.GetComponent<bl>().DestroyObject();
+                // Blocks tagged Normal must carry Block, or GetComponent returns null here.
+                ray.collider.GetComponent<Block>().DestroyObject();
             }
             // Reaching the goal from below counts as a win and loads Finish.
             if (ray.collider.tag == "Cordor")

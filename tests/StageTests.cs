@@ -40,9 +40,9 @@ public class StageTests : Play
         Step("Space", "", "D 83", "W", " 5");
         Assert.Equal(1, Find<Gamemanager>().Destroyblock);
         Assert.Contains("play BreakBlock", Log.ToString());
-        Assert.Equal(2, Engine.Objects.Count(o => o.GetComponent<bl>() != null));
+        Assert.Equal(2, Engine.Objects.Count(o => o.GetComponent<Block>() != null));
         Step(" 13");
-        Assert.Equal(1, Engine.Objects.Count(o => o.GetComponent<bl>() != null));
+        Assert.Equal(1, Engine.Objects.Count(o => o.GetComponent<Block>() != null));
         Step(" 30");
         Assert.Equal(1f, PlayerAt.y);
     }

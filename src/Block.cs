@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class bl : MonoBehaviour
+public class Block : MonoBehaviour
 {
     /// <summary>
     /// Counts the block and plays the sound right away; the object is destroyed 0.2 seconds later.
