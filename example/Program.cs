@@ -55,7 +55,9 @@ public static class Program
         }
         Vector3 position = player.transform.position;
         Gamemanager game = Object.FindObjectOfType<Gamemanager>();
+        Animator animator = player.GetComponent<Animator>();
         return status + $" player=({position.x},{position.y}) life={Object.FindObjectOfType<MainSceneManager>().Life}"
+            + $" animator={string.Join(",", new[] { "Walking", "Jumping", "Falling", "Attack", "Slider", "Dead" }.Where(animator.GetBool))}"
             + $" camera={Object.FindObjectOfType<CameraControll>().transform.position.y} vegi={game.PickupVegi}"
             + $" bird={game.DestroyBird} lion={game.Destroylion} block={game.Destroyblock}";
     }
